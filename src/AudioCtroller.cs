@@ -1,32 +1,5 @@
 using UnityEngine;
 
-public enum AudioName {
-
-    SwitchItem//选中物品的声音
-
-    ,
-    ArrowShoot//弓箭飞中的声音
-    ,
-    ArrowShootSlow//弓箭在追踪时的射击声音
-    ,
-    ArrowHitBull//弓箭击中气球的声音
-
-    ,
-    ArrowHitBullEye//弓箭击中靶心的声音
-    ,
-    ArrowHitBalloon,
-    LaGong,//拉弓的声音
-    Win,//胜利的声音
-    Lose,//失败的声音
-    Equip,//装备更新声音
-    Warning,//警报声音
-    AddCoins,//金币增加的声音
-    Miss,//未射中目标的声音
-    Cheer,
-    Sorry,
-    Click//鼠标点击声音
-}
-
 public class AudioCtroller : MonoBehaviour {
 
     public static AudioCtroller instance;

@@ -210,10 +210,10 @@ public class C_GameController : MonoBehaviour
         bahuan_AnimationSpeed = 1;
         int indexModel = 0;
        
-        if (PrototypeManagerCenter.instance._pLevelModelManager.GetItemByKey(GameDate.whichLevel - 1).GetMoveBaHuan() == 1)
+        if (PrototypeManagerCenter.instance._pLevelChallengeManager.GetItemByKey(GameDate.whichLevel - 1).GetWhetherMove() == 1)
         {
             flag_MoveModel = true;
-            bahuan_AnimationSpeed = PrototypeManagerCenter.instance._pLevelModelManager.GetItemByKey(GameDate.whichLevel - 1).GetMoveSpeed();
+            bahuan_AnimationSpeed = PrototypeManagerCenter.instance._pLevelChallengeManager.GetItemByKey(GameDate.whichLevel - 1).GetMoveSpeed();
         }
         else {
 

@@ -75,6 +75,7 @@ public class GameController : MonoBehaviour {
         GameDate.resetLevelData();
 
         readArrowCountInformation();
+        gravityValueReset();
 
         hitEffectCtrl.reset();
         arrowStorageCtrl.reset();

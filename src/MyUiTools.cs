@@ -6,7 +6,7 @@ using UnityEngine;
 public class MyUiTools
 {
 	//禁用ui 
-	public static void DisableUIGameObject(GameObject[] ui){
+	public static void DisableUIGameObject(params GameObject[] ui){
 		for (int i = 0; i < ui.Length; i++) {
 			NGUITools.SetActive(ui[i],false);
 		}
@@ -19,7 +19,7 @@ public class MyUiTools
 	}
 
 	//启用UI
-	public static void EnableUIGameObject(GameObject[] ui){
+	public static void EnableUIGameObject(params GameObject[] ui){
 		for (int i = 0; i < ui.Length; i++) {
 			NGUITools.SetActive(ui[i],true);
 		}
