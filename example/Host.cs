@@ -94,7 +94,8 @@ public static class Host
         return i < 0;
     }
 
-    /// <summary>Clicks the active button of that name, as a tap on it would.</summary>
+    /// <summary>Clicks the active button of that name, as a tap on it would, and lets the frame
+    /// that the tap takes run.</summary>
     public static string Click(string name)
     {
         string[] path = name.Split('/');
@@ -103,6 +104,7 @@ public static class Host
             if (!Matches(b.transform, path)) continue;
             if (!Clickable(b)) return "not clickable: " + name;
             EventDelegate.Execute(b.onClick);
+            Engine.RunFrames(1);
             return "";
         }
         return "no active button: " + name;

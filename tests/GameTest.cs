@@ -36,10 +36,13 @@ public abstract class GameTest : IDisposable
         Time.timeScale = 1f;
     }
 
+    /// <summary>A script that throws fails the test, though the loop survives it as Unity does.</summary>
     public void Dispose()
     {
+        string thrown = string.Join("\n", Engine.Exceptions);
         Engine.Reset();
         if (Directory.Exists(saveDir)) Directory.Delete(saveDir, true);
+        Assert.True(thrown.Length == 0, thrown);
     }
 
     /// <summary>The game as launched: the startup scene loaded and run until the next scene is up.</summary>
