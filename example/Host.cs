@@ -121,8 +121,21 @@ public static class Host
         return path;
     }
 
-    /// <summary>The active scene, the active windows, the buttons one can click and the text of
-    /// every active label, so a person can read the screen.</summary>
+    /// <summary>Where the line from the game camera through the bow's sight meets the target's
+    /// plane, from the bull's eye: what a person sees as the crosshair on the board.</summary>
+    public static Vector2? Aim()
+    {
+        Camera cam = Camera.main;
+        GameObject sight = GameObject.Find("sign"), ball = GameObject.Find("CenterBall");
+        if (cam == null || sight == null || ball == null) return null;
+        Vector3 from = cam.transform.position, dir = sight.transform.position - from, centre = ball.transform.position;
+        if (dir.z <= 0) return null;
+        Vector3 hit = from + dir * ((centre.z - from.z) / dir.z);
+        return new Vector2(hit.x - centre.x, hit.y - centre.y);
+    }
+
+    /// <summary>The active scene, the active windows, the buttons one can click, the aim and the
+    /// text of every active label, so a person can read the screen.</summary>
     public static string Show()
     {
         StringBuilder sb = new StringBuilder();
@@ -137,6 +150,10 @@ public static class Host
         List<string> names = new List<string>();
         foreach (KeyValuePair<string, int> kv in buttons) names.Add(kv.Value > 1 ? kv.Key + " x" + kv.Value : kv.Key);
         sb.AppendLine("buttons: " + string.Join(", ", names));
+        Vector2? aim = Aim();
+        if (aim.HasValue)
+            sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "aim: {0:0.000} right, {1:0.000} up of the bull's eye",
+                aim.Value.x, aim.Value.y));
         foreach (UILabel label in Active<UILabel>())
         {
             UIButton owner = label.transform.parent != null ? label.transform.parent.GetComponent<UIButton>() : null;
