@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
@@ -15,6 +16,45 @@ public abstract class GameTest : IDisposable
 {
     readonly string saveDir = Path.Combine(Path.GetTempPath(), "archery-tests-" + Guid.NewGuid().ToString("N"));
 
+    /// <summary>The game scripts' static fields as at launch (GameDate, every instance, and the rest).</summary>
+    static readonly Dictionary<FieldInfo, object> launchState = Snapshot();
+
+    static Dictionary<FieldInfo, object> Snapshot()
+    {
+        Dictionary<FieldInfo, object> state = new Dictionary<FieldInfo, object>();
+        foreach (Type type in typeof(GameDate).Assembly.GetTypes())
+        {
+            if (type.Namespace != null || type.IsGenericTypeDefinition) continue;
+            foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.DeclaredOnly))
+                if (!f.IsLiteral && !f.IsInitOnly) state[f] = Copy(f.GetValue(null));
+        }
+        return state;
+    }
+
+    static object Copy(object value)
+    {
+        if (value is UnityEngine.Object) return null;
+        if (value is Array) return ((Array)value).Clone();
+        if (value is IList)
+        {
+            IList copy = (IList)Activator.CreateInstance(value.GetType());
+            foreach (object item in (IList)value) copy.Add(item);
+            return copy;
+        }
+        if (value is IDictionary)
+        {
+            IDictionary copy = (IDictionary)Activator.CreateInstance(value.GetType());
+            foreach (DictionaryEntry item in (IDictionary)value) copy.Add(item.Key, item.Value);
+            return copy;
+        }
+        return value;
+    }
+
+    static void RestoreLaunchState()
+    {
+        foreach (KeyValuePair<FieldInfo, object> field in launchState) field.Key.SetValue(null, Copy(field.Value));
+    }
+
     protected GameTest()
     {
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
@@ -22,18 +62,10 @@ public abstract class GameTest : IDisposable
         Application.quitRequested = false;
         Engine.Reset();
         Debug.errors.Clear();
+        Debug.logs.Clear();
         UnityEngine.Random.InitState(7);
-        foreach (Type type in typeof(GameDate).Assembly.GetTypes())
-        {
-            if (type == typeof(GameDate) || type == typeof(GameState) || type == typeof(PlayerState))
-                type.TypeInitializer?.Invoke(null, null);
-            if (type == typeof(PlayerAnimationClip)) PlayerAnimationClip.name = PlayerAnimationClip.Name.huxi;
-            if (type == typeof(GameState)) GameState.preState = GameState.State.Null;
-            FieldInfo instance = type.GetField("instance", BindingFlags.Public | BindingFlags.Static);
-            if (instance != null && !type.IsGenericTypeDefinition) instance.SetValue(null, null);
-        }
-        ((IDictionary)typeof(MyResourceLoader).GetField("_prefixContainer", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
         Time.timeScale = 1f;
+        RestoreLaunchState();
     }
 
     /// <summary>A script that throws fails the test, though the loop survives it as Unity does.</summary>
@@ -52,8 +84,7 @@ public abstract class GameTest : IDisposable
     protected static void Relaunch()
     {
         Engine.Reset();
-        ((IDictionary)typeof(MyResourceLoader).GetField("_prefixContainer", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
-        typeof(GameDate).TypeInitializer.Invoke(null, null);
+        RestoreLaunchState();
         Host.Start();
     }
 

@@ -100,6 +100,7 @@ namespace UnityEngine
         {
             allObjects.Clear(); pendingDestroy.Clear(); deferredAwake.Clear(); coroutines.Clear();
             scheduled.Clear(); pendingLoads.Clear(); building = false; fixedAccumulator = 0;
+            Physics.touching.Clear();
         }
 
         internal static IEnumerable<GameObject> SceneObjects()

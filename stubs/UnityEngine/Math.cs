@@ -183,7 +183,7 @@ namespace UnityEngine
                 Vector3 r = this * Vector3.right, u = this * Vector3.up, f = this * Vector3.forward;
                 // Matrix entries m[row][col], columns r, u, f.
                 float m12 = f.y, m02 = f.x, m22 = f.z, m10 = r.y, m11 = u.y, m00 = r.x, m20 = r.z;
-                double ex = Math.Asin(Mathf.Clamp(-m12, -1f, 1f)), ey, ez;
+                double ex = Math.Atan2(-m12, Math.Sqrt(m10 * m10 + m11 * m11)), ey, ez;
                 if (Math.Abs(m12) < 0.9999f)
                 {
                     ey = Math.Atan2(m02, m22);

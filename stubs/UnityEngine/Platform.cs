@@ -202,10 +202,15 @@ namespace UnityEngine
 
     public static class Debug
     {
-        /// <summary>Every LogError message, for the host and tests to read.</summary>
-        public static readonly List<string> errors = new List<string>();
+        /// <summary>Every LogError message, and the last Log messages, for the host and tests to read.</summary>
+        public static readonly List<string> errors = new List<string>(), logs = new List<string>();
         public static bool quiet = Environment.GetEnvironmentVariable("ARCHERY_LOG") == null;
-        public static void Log(object message) { if (!quiet) Console.Error.WriteLine(message); }
+        public static void Log(object message)
+        {
+            if (logs.Count == 500) logs.RemoveAt(0);
+            logs.Add(message + "");
+            if (!quiet) Console.Error.WriteLine(message);
+        }
         public static void LogWarning(object message) { if (!quiet) Console.Error.WriteLine("Warning: " + message); }
         public static void LogError(object message) { errors.Add(message + ""); if (!quiet) Console.Error.WriteLine("Error: " + message); }
         public static void LogException(Exception exception) { Console.Error.WriteLine("Exception: " + exception); }
