@@ -132,7 +132,7 @@ public class ExtrasTests : GameTest
         Assert.Equal(29, MyMathTools.GetFrameByTime(0.99f));
         Assert.Equal("a.b", MyMathTools.TrimExtension("a.b.txt"));
         Assert.Equal("abc", MyMathTools.TrimExtension("abc"));
-        Vector3 hit = MyMathTools.GetIntersectionOfRayAndPlane(new Ray(new Vector3(1, 5, 2), Vector3.down), new Plane(Vector3.up, Vector3.zero));
+        Vector3 hit = MyMathTools.GetIntersectionOfRayAndPlane(new Ray(new Vector3(1, 5, 2), new Vector3(0, -1, 0)), new Plane(Vector3.up, Vector3.zero));
         Assert.Equal(new Vector3(1, 0, 2), hit);
         for (int i = 0; i < 50; i++)
         {

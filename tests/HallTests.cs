@@ -88,7 +88,7 @@ public class HallTests : GameTest
         Run("click SetBtn", "click MusicStateBtn", "click SoundStateBtn", "click PrivacyBtn");
         Assert.True(Sound("Bg").isPlaying);
         Assert.True(Sound("Click").isPlaying);
-        Assert.Equal(0, PlayerPrefs.GetInt(GameDate.Sound_Name));
+        Assert.Equal(0, PlayerPrefs.GetInt(GameDate.Sound_Name, 0));
     }
 
     [Fact]

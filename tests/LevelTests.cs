@@ -20,6 +20,9 @@ public class LevelTests : GameTest
         OpenLevel(1);
         Assert.Contains("GameWindow_OpenGame/Task3: More Than 10 Rings", Screen());
         Play.Begin();
+        Play.ShootAtTheCentre();
+        int ring = CameraController.instance.currentArrowScore;
+        Assert.Equal(3 - 1 + (ring == 11 ? 2 : ring >= 9 ? 1 : 0), GameController.instance.arrow_InitCount);
         for (int shot = 0; shot < 8 && GameObject.Find("GameWindow_PassLevel") == null; shot++)
         {
             Play.ShootAtTheCentre();
@@ -141,5 +144,23 @@ public class LevelTests : GameTest
         Assert.Equal("Scene_Hall", SceneManager.GetActiveScene().name);
         Relaunch();
         Assert.Equal("Scene_Hall", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void AMovingTargetInTheWindIsShotWhenTheTimerRunsOut()
+    {
+        OpenLevel(15);
+        Play.Begin();
+        Assert.Contains("WindPart/WindValue", Screen());
+        BaHuanCenterMoveController target = GameController.instance._modelController;
+        Vector3 at = target._moveTarget.localPosition;
+        Vector3 turned = target._rotateParent.localEulerAngles;
+        Run("touch began 240 400", "frames 590");
+        Assert.Equal(PlayerState.State.Play, PlayerState.state);
+        Assert.True(at != target._moveTarget.localPosition || turned != target._rotateParent.localEulerAngles);
+        Run("frames 120");
+        Assert.Equal(PlayerState.State.Over, PlayerState.state);
+        Assert.Equal(2, GameController.instance.arrow_InitCount);
+        Run("touch ended 240 400");
     }
 }

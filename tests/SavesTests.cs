@@ -13,9 +13,9 @@ public class SavesTests : GameTest
         GameDate.saveSound(false);
         GameDate.saveMusic(false);
         GameDate.saveFirstStart(false);
-        Assert.Equal(1, PlayerPrefs.GetInt(GameDate.Sound_Name));
-        Assert.Equal(1, PlayerPrefs.GetInt(GameDate.Music_Name));
-        Assert.Equal(1, PlayerPrefs.GetInt(GameDate.FirstStart_Name));
+        Assert.Equal(1, PlayerPrefs.GetInt(GameDate.Sound_Name, 0));
+        Assert.Equal(1, PlayerPrefs.GetInt(GameDate.Music_Name, 0));
+        Assert.Equal(1, PlayerPrefs.GetInt(GameDate.FirstStart_Name, 0));
         Assert.False(GameDate.readSound());
         Assert.False(GameDate.readMusic());
         Assert.False(GameDate.readFirstStart());

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
 
     public class AnimationEvent
     {
@@ -90,11 +90,10 @@ namespace UnityEngine
                     if (e.time > before && e.time <= s.time)
                         foreach (Component c in gameObject.components.ToArray())
                             if (c is MonoBehaviour) Loop.Send(c, e.functionName);
-                if (s.wrapMode == WrapMode.Loop || s.wrapMode == WrapMode.PingPong)
+                if (s.wrapMode == WrapMode.Loop)
                 {
                     if (s.length > 0) { s.time %= s.length; if (s.time < 0) s.time += s.length; }
                 }
-                else if (s.wrapMode == WrapMode.ClampForever) s.time = Mathf.Clamp(s.time, 0, s.length);
                 else if (s.time >= s.length || s.time < 0) { s.enabled = false; s.time = 0; }
             }
         }
@@ -107,7 +106,6 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1f;
         public bool mute;
-        public bool loop;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
         public void Pause() { isPlaying = false; }
@@ -116,7 +114,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60f;
+        const float fieldOfView = 60f;
         public int cullingMask = -1;
 
         /// <summary>The first active, enabled camera tagged MainCamera.</summary>
@@ -157,22 +155,18 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public bool enabled = true;
-        public Material material;
         /// <summary>The extent of the drawn mesh in the object's own space; the host sets it.</summary>
-        public Vector3 size = Vector3.one;
+        public Vector3 size = new Vector3(1, 1, 1);
         public Bounds bounds { get { return Physics.WorldBox(transform, Vector3.zero, size); } }
     }
 
     public class MeshRenderer : Renderer { }
-    public class TrailRenderer : Renderer { public float time = 1f; }
+    public class TrailRenderer : Renderer { }
 
     public class ParticleSystem : Component
     {
         public struct MainModule { }
-        public MainModule main { get { return new MainModule(); } }
-        public void Play() { }
-        public void Stop() { }
+
     }
 
     public class Shader : Object { public bool isSupported { get { return true; } } }
@@ -182,7 +176,6 @@ namespace UnityEngine
         public Material(Shader shader) { this.shader = shader; }
     }
     public class Texture : Object { }
-    public class Texture2D : Texture { }
     public class TextAsset : Object
     {
         public string text { get; internal set; }

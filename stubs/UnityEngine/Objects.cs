@@ -42,7 +42,6 @@ namespace UnityEngine
 
         /// <summary>Takes effect at the end of the frame.</summary>
         public static void Destroy(Object obj) { if (obj) Loop.pendingDestroy.Add(obj); }
-        public static void Destroy(Object obj, float t) { if (t <= 0) Destroy(obj); else Loop.Schedule(t, () => Destroy(obj)); }
         public static void DestroyImmediate(Object obj) { if (obj) Loop.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object target)
         {
@@ -63,7 +62,6 @@ namespace UnityEngine
         public override string name { get { return owner.name; } set { owner.name = value; } }
         public string tag { get { return owner.tag; } set { owner.tag = value; } }
         public T GetComponent<T>() where T : class { return owner.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return owner.GetComponent(type); }
     }
 
     public class Behaviour : Component
@@ -79,7 +77,6 @@ namespace UnityEngine
                 if (awoken && owner.activeInHierarchy) Loop.Send(this, value ? "OnEnable" : "OnDisable");
             }
         }
-        public bool isActiveAndEnabled { get { return isEnabled && owner != null && owner.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -95,7 +92,6 @@ namespace UnityEngine
             }
             return Loop.StartCoroutine(this, routine);
         }
-        public void StopAllCoroutines() { Loop.StopCoroutines(this); }
         public void Invoke(string methodName, float time) { Loop.Schedule(time, () => { if (this) Loop.Send(this, methodName); }); }
     }
 
@@ -107,9 +103,7 @@ namespace UnityEngine
         /// <summary>A prefab: it and its tree stay out of the scene and only serve Instantiate.</summary>
         internal bool isAsset;
         public string tag = "Untagged";
-        public int layer;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -196,15 +190,12 @@ namespace UnityEngine
         }
     }
 
-    public enum Space { World, Self }
-
     public class Transform : Component, IEnumerable
     {
         Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
         Vector3 localPos;
         Quaternion localRot = Quaternion.identity;
-        public Vector3 localScale = Vector3.one;
 
         public Transform parent
         {
@@ -265,18 +256,9 @@ namespace UnityEngine
         public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
         public Vector3 TransformPoint(Vector3 point) { return position + rotation * point; }
 
-        public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
-        public void Rotate(Vector3 eulers, Space relativeTo)
-        {
-            Quaternion q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self) localRot = localRot * q; else rotation = q * rotation;
-        }
-        public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-        public void Rotate(Vector3 axis, float angle, Space relativeTo)
-        {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
-            if (relativeTo == Space.Self) localRot = localRot * q; else rotation = q * rotation;
-        }
+        /// <summary>Turns in the object's own space.</summary>
+        public void Rotate(Vector3 eulers) { localRot = localRot * Quaternion.Euler(eulers); }
+        public void Rotate(Vector3 axis, float angle) { localRot = localRot * Quaternion.AngleAxis(angle, axis); }
 
         public void LookAt(Transform target) { LookAt(target.position); }
         public void LookAt(Vector3 worldPosition)
@@ -305,14 +287,12 @@ namespace UnityEngine
             GameObject src = t.gameObject;
             GameObject go = new GameObject(parent == null ? src.name + "(Clone)" : src.name);
             go.tag = src.tag;
-            go.layer = src.layer;
             go.activeSelfFlag = src.activeSelfFlag;
             map[src] = go;
             Transform nt = go.transform;
             if (parent != null) { nt.SetParent(parent, false); }
             nt.localPosition = t.localPosition;
             nt.localRotation = t.localRotation;
-            nt.localScale = t.localScale;
             map[t] = nt;
             foreach (Component c in src.components)
             {

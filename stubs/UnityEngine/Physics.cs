@@ -7,14 +7,12 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum RigidbodyConstraints { None = 0, FreezeRotation = 112, FreezeAll = 126 }
+    public enum RigidbodyConstraints { None = 0, FreezeRotation = 112 }
 
     public class Rigidbody : Component
     {
         public Vector3 velocity;
         public RigidbodyConstraints constraints;
-        public bool isKinematic;
-        public bool useGravity;
     }
 
     public class Collider : Component
@@ -23,7 +21,7 @@ namespace UnityEngine
         public bool isTrigger;
         /// <summary>The box in the object's own space; for a mesh, the extent of its mesh.</summary>
         public Vector3 center;
-        public Vector3 size = Vector3.one;
+        public Vector3 size = new Vector3(1, 1, 1);
 
         public Rigidbody attachedRigidbody
         {
@@ -48,17 +46,14 @@ namespace UnityEngine
     public struct ContactPoint
     {
         public Vector3 point;
-        public Vector3 normal;
     }
 
     public class Collision
     {
         public Collider collider;
         public ContactPoint[] contacts;
-        public Vector3 relativeVelocity;
         public GameObject gameObject { get { return collider.gameObject; } }
         public Transform transform { get { return collider.transform; } }
-        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
     }
 
     public static class Physics
@@ -131,7 +126,7 @@ namespace UnityEngine
             foreach (Rigidbody rb in bodies)
             {
                 start[rb] = rb.transform.position;
-                if (!rb.isKinematic) rb.transform.position += rb.velocity * dt;
+                rb.transform.position += rb.velocity * dt;
             }
             List<Collider> colliders = Colliders();
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
@@ -158,12 +153,11 @@ namespace UnityEngine
                         }
                         Vector3 entry = from + delta * t;
                         rb.transform.position = start[rb] + delta * t;
-                        Vector3 relative = rb.velocity;
                         rb.velocity = Vector3.zero;
                         Vector3 point = Vector3.Min(Vector3.Max(entry, theirs.min), theirs.max);
-                        ContactPoint[] contact = { new ContactPoint { point = point, normal = -delta.normalized } };
-                        SendAll(other.gameObject, "OnCollisionEnter", new Collision { collider = mine, contacts = contact, relativeVelocity = relative });
-                        SendAll(mine.gameObject, "OnCollisionEnter", new Collision { collider = other, contacts = contact, relativeVelocity = -relative });
+                        ContactPoint[] contact = { new ContactPoint { point = point } };
+                        SendAll(other.gameObject, "OnCollisionEnter", new Collision { collider = mine, contacts = contact });
+                        SendAll(mine.gameObject, "OnCollisionEnter", new Collision { collider = other, contacts = contact });
                     }
                 }
             }

@@ -14,9 +14,7 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
-        public Vector2 deltaPosition;
         public TouchPhase phase;
     }
 
@@ -44,8 +42,7 @@ namespace UnityEngine
         /// finger stays down, stationary, until a touch ends.</summary>
         public static void SetTouch(TouchPhase phase, Vector2 position)
         {
-            Vector2 last = current.Count > 0 ? current[0].position : position;
-            next = new Touch { phase = phase, position = position, deltaPosition = position - last };
+            next = new Touch { phase = phase, position = position };
         }
         /// <summary>The host's key press for the coming frame.</summary>
         public static void PressKey(KeyCode key) { keysNext.Add(key); }
@@ -114,7 +111,6 @@ namespace UnityEngine
             File.WriteAllLines(FilePath, lines);
         }
 
-        public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue)
         {
             string v;
@@ -122,15 +118,12 @@ namespace UnityEngine
             return Values.TryGetValue(key, out v) && int.TryParse(v, out i) ? i : defaultValue;
         }
         public static void SetInt(string key, int value) { Values[key] = value.ToString(); Write(); }
-        public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue)
         {
             string v;
             return Values.TryGetValue(key, out v) ? v : defaultValue;
         }
         public static void SetString(string key, string value) { Values[key] = value; Write(); }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void Save() { }
     }
 
     public class ResourceRequest : AsyncOperation
@@ -164,7 +157,6 @@ namespace UnityEngine
             Object asset = Load(path);
             return asset != null && systemTypeInstance.IsInstanceOfType(asset) ? asset : null;
         }
-        public static T Load<T>(string path) where T : Object { return Load(path) as T; }
         public static ResourceRequest LoadAsync(string path)
         {
             return new ResourceRequest { asset = Load(path), progress = 1f, isDone = true };
@@ -211,7 +203,6 @@ namespace UnityEngine
             logs.Add(message + "");
             if (!quiet) Console.Error.WriteLine(message);
         }
-        public static void LogWarning(object message) { if (!quiet) Console.Error.WriteLine("Warning: " + message); }
         public static void LogError(object message) { errors.Add(message + ""); if (!quiet) Console.Error.WriteLine("Error: " + message); }
         public static void LogException(Exception exception) { Console.Error.WriteLine("Exception: " + exception); }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
