@@ -61,10 +61,12 @@ public static class Host
                 foreach (T c in go.GetComponents<T>()) yield return c;
     }
 
+    /// <summary>The UI tree, where the windows, buttons and labels are.</summary>
     static IEnumerable<GameObject> AllObjects()
     {
         List<GameObject> all = new List<GameObject>();
-        foreach (GameObject root in Roots()) Collect(root.transform, all);
+        GameObject root = GameObject.Find("UI Root");
+        if (root != null) Collect(root.transform, all);
         return all;
     }
 
@@ -72,15 +74,6 @@ public static class Host
     {
         all.Add(t.gameObject);
         for (int i = 0; i < t.childCount; i++) Collect(t.GetChild(i), all);
-    }
-
-    static IEnumerable<GameObject> Roots()
-    {
-        foreach (string name in new[] { "UI Root" })
-        {
-            GameObject go = GameObject.Find(name);
-            if (go != null) yield return go;
-        }
     }
 
     /// <summary>A path names the button and, before it, any of its ancestors, such as

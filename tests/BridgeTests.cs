@@ -20,12 +20,6 @@ public class BridgeTests : GameTest
             || GameDate.whetherAddFreeArrow || GameDate.whetherAddFreeUnlockCount;
     }
 
-    static void LaunchToHall()
-    {
-        GameDate.saveFirstPlay(false);
-        Launch();
-    }
-
     [Fact]
     public void AdResultsClearTheFlagsAndRewardOnlyWhatWasAskedFor()
     {
@@ -59,9 +53,7 @@ public class BridgeTests : GameTest
     [Fact]
     public void InALevelAReadyAdGivesTheFreeArrow()
     {
-        GameDate.saveFirstPlay(false);
-        Launch();
-        Run("click NormalBtn", "click Level_1/LevelBtn", "frames 112");
+        OpenLevel(1);
         Play.Begin();
         for (int shot = 0; shot < 3; shot++) Play.Shoot(new Vector2(5, 0));
         Assert.DoesNotContain("FreeBtn", Screen());

@@ -7,9 +7,8 @@ public class ChallengeTests : GameTest
 {
     static void OpenChallenge(int level)
     {
-        GameDate.saveFirstPlay(false);
         if (level > 1) GameDate.saveLevelChallenge_Locks(level);
-        Launch();
+        LaunchToHall();
         Run("click ChallengeBtn", "click Level_" + level + "/LevelBtn", "frames 112");
         Assert.Equal("Scene_Game_Challenge_Sport", SceneManager.GetActiveScene().name);
         Assert.Equal(GameState.State.ChallengeLevel, GameState.state);

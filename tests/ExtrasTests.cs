@@ -9,9 +9,7 @@ public class ExtrasTests : GameTest
 {
     static void OpenLevelOne()
     {
-        GameDate.saveFirstPlay(false);
-        Launch();
-        Run("click NormalBtn", "click Level_1/LevelBtn", "frames 112");
+        OpenLevel(1);
         Play.Begin();
     }
 

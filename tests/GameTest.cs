@@ -80,6 +80,23 @@ public abstract class GameTest : IDisposable
     /// <summary>The game as launched: the startup scene loaded and run until the next scene is up.</summary>
     protected static void Launch() { Host.Start(); }
 
+    /// <summary>A launch after the first play: the hall.</summary>
+    protected static void LaunchToHall()
+    {
+        GameDate.saveFirstPlay(false);
+        Launch();
+        Assert.Equal("Scene_Hall", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+    }
+
+    /// <summary>From the hall, a normal level opened (and unlocked first when past level 1).</summary>
+    protected static void OpenLevel(int level)
+    {
+        if (level > 1) GameDate.saveLevel_Locks(level);
+        LaunchToHall();
+        Run("click NormalBtn", "click Level_" + level + "/LevelBtn", "frames 112");
+        Assert.Equal("Scene_Game_Sport", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+    }
+
     /// <summary>Quits and launches again on the same saves.</summary>
     protected static void Relaunch()
     {

@@ -5,13 +5,6 @@ using Xunit;
 /// <summary>The start and the hall's jobs, through the host's scenes as a person uses them.</summary>
 public class HallTests : GameTest
 {
-    static void LaunchToHall()
-    {
-        GameDate.saveFirstPlay(false);
-        Launch();
-        Assert.Equal("Scene_Hall", SceneManager.GetActiveScene().name);
-    }
-
     static AudioSource Sound(string name) { return GameUtility.FindDeepChild<AudioSource>(AudioCtroller.instance.gameObject, name); }
 
     [Fact]

@@ -5,13 +5,6 @@ using Xunit;
 /// <summary>The rules a normal level rests on, in a level as the hall opens it.</summary>
 public class LevelRulesTests : GameTest
 {
-    static void OpenLevelOne()
-    {
-        GameDate.saveFirstPlay(false);
-        Launch();
-        Run("click NormalBtn", "click Level_1/LevelBtn", "frames 112");
-    }
-
     static int Ring(float distance)
     {
         PlayerAnimationCtroller player = PlayerAnimationCtroller.instance;
@@ -25,7 +18,7 @@ public class LevelRulesTests : GameTest
     [Fact]
     public void RingBandsEndAtTheirEdges()
     {
-        OpenLevelOne();
+        OpenLevel(1);
         Assert.Equal(11, Ring(0.03f));
         Assert.Equal(10, Ring(0.031f));
         Assert.Equal(10, Ring(0.06f));
@@ -43,7 +36,7 @@ public class LevelRulesTests : GameTest
     [Fact]
     public void WindPushesLessForBetterArrows()
     {
-        OpenLevelOne();
+        OpenLevel(1);
         PlayerAnimationCtroller player = PlayerAnimationCtroller.instance;
         player.wind_forceRange = 3.5f;
         GameDate.arrowEquipped = 2;
@@ -60,7 +53,7 @@ public class LevelRulesTests : GameTest
     [Fact]
     public void LeftoverArrowsAddOnlyWhenTheGoalIsMet()
     {
-        OpenLevelOne();
+        OpenLevel(1);
         GameController game = GameController.instance;
         GameDate.currentScoreGet = 17;
         game.clearArrowCount();
@@ -79,7 +72,7 @@ public class LevelRulesTests : GameTest
     [Fact]
     public void GravityFollowsTheLevelBandAndTheBow()
     {
-        OpenLevelOne();
+        OpenLevel(1);
         GameController game = GameController.instance;
         Assert.False(game.isGravityOn);
         (int level, int bow, bool on, float distance)[] cases =
@@ -98,7 +91,7 @@ public class LevelRulesTests : GameTest
     [Fact]
     public void ShownScoreAndArrowsCountUpFrameByFrame()
     {
-        OpenLevelOne();
+        OpenLevel(1);
         GameDate.currentScoreGet = 10;
         GameSceneUIManager.instance.ChangeScore();
         Frames(4);

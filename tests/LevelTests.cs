@@ -5,15 +5,6 @@ using Xunit;
 /// <summary>Normal levels played from the hall, as a person plays them.</summary>
 public class LevelTests : GameTest
 {
-    static void OpenLevel(int level)
-    {
-        GameDate.saveFirstPlay(false);
-        if (level > 1) GameDate.saveLevel_Locks(level);
-        Launch();
-        Run("click NormalBtn", "click Level_" + level + "/LevelBtn", "frames 112");
-        Assert.StartsWith("Scene_Game_", SceneManager.GetActiveScene().name);
-    }
-
     [Fact]
     public void ALevelPlayedWellPassesAndUnlocksTheNext()
     {

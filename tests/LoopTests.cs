@@ -33,8 +33,7 @@ public class LoopTests : GameTest
     [Fact]
     public void WaitForSecondsRunsOnScaledTime()
     {
-        GameDate.saveFirstPlay(false);
-        Launch();
+        LaunchToHall();
         Time.timeScale = 0.5f;
         Run("click RateBtn", "click ConfirmBtn", "frames 580");
         Assert.Equal(0, GameDate.goldCount);
