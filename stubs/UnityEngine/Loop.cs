@@ -94,7 +94,6 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static bool building;
         static float fixedAccumulator;
-        static bool inEndOfFrame;
 
         internal static void Clear()
         {
@@ -131,8 +130,6 @@ namespace UnityEngine
             }
             return m;
         }
-
-        internal static bool Has(Component c, string name) { return Method(c.GetType(), name) != null; }
 
         /// <summary>Calls a script's message method, if it has one; a throw is logged and survived.</summary>
         internal static void Send(Component c, string name, params object[] args)
@@ -265,7 +262,6 @@ namespace UnityEngine
 
         static void RunCoroutines(bool endOfFrame)
         {
-            inEndOfFrame = endOfFrame;
             foreach (Coroutine co in coroutines.ToArray())
             {
                 if (co.done) continue;
@@ -273,7 +269,6 @@ namespace UnityEngine
                 if (Ready(co, endOfFrame)) Advance(co);
             }
             coroutines.RemoveAll(c => c.done);
-            inEndOfFrame = false;
         }
 
         internal static void Schedule(float delay, Action action)

@@ -129,15 +129,17 @@ namespace UnityEngine
                 rb.transform.position += rb.velocity * dt;
             }
             List<Collider> colliders = Colliders();
+            Dictionary<Collider, Rigidbody> bodyOf = new Dictionary<Collider, Rigidbody>();
+            foreach (Collider c in colliders) bodyOf[c] = c.attachedRigidbody;
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
             foreach (Rigidbody rb in bodies)
             {
                 foreach (Collider mine in colliders)
                 {
-                    if (mine.destroyed || !mine.enabled || mine.attachedRigidbody != rb) continue;
+                    if (mine.destroyed || !mine.enabled || bodyOf[mine] != rb) continue;
                     foreach (Collider other in colliders)
                     {
-                        if (other.destroyed || mine.destroyed || other.attachedRigidbody == rb) continue;
+                        if (other.destroyed || mine.destroyed || bodyOf[other] == rb) continue;
                         Vector3 delta = rb.transform.position - start[rb];
                         Bounds own = mine.bounds, theirs = other.bounds;
                         Vector3 to = own.center, from = to - delta;
