@@ -1098,8 +1098,8 @@ public class GameSceneUIManager : MonoBehaviour {
 		AudioCtroller.instance.playClip (AudioName.Click);
 
 		GameDate.showShop = true;
-		// Marks the shop to open on the hall scene, then loads that scene.
-		GameDate.saveShopParts (0);
+		// Marks the shop to open on its Bow page in the hall scene, then loads that scene.
+		GameDate.saveShopParts (1);
 		ShowLoading ();
 	}
 

@@ -70,6 +70,7 @@ public class MyResourceLoader : ResourceLoaderBase {
             Debug.LogError("欲卸载的资源并不存在" + path);
             return;
         }
+        _resourceContainer.Remove(path);
 
     }
 

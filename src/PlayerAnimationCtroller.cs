@@ -1179,6 +1179,7 @@ public class PlayerAnimationCtroller : MonoBehaviour {
                                                 judgeAngle_RayHit();
                                                 timeToZero = false;
                             
+                                                lastArrowHitpos = judgeScorePoint;
                                                 flag_JudgeOnce = true;
                                             }
                                         }
@@ -1189,6 +1190,7 @@ public class PlayerAnimationCtroller : MonoBehaviour {
 
                                             judgeScorePoint.x += wind_WorkForce;
                                             judgeAngle_RayHit();
+                                            lastArrowHitpos = judgeScorePoint;
                                             flag_JudgeOnce = true;
                                             timeToZero = false;
                                         }

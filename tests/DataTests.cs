@@ -38,6 +38,9 @@ public class DataTests : GameTest
             Assert.Equal("in the data folder", probe.text);
             Assert.Same(probe, center.LoadAssetToMemory<TextAsset>("probe", ResourceScope.TypeItem));
             Assert.Null(center.GetAsset<Texture>("probe"));
+            center.UnloadAsset("probe");
+            Assert.Null(center.GetAsset<TextAsset>("probe"));
+            Assert.Same(probe, center.LoadAssetToMemory<TextAsset>("probe", ResourceScope.TypeData));
             Assert.Null(center.LoadAssetToMemory<TextAsset>("probe2", ResourceScope.TypeData));
 
             IEnumerator load = center.LoadAssetAsyncToMemory("package_data_prototype/P_LevelTask");

@@ -117,7 +117,7 @@ public class LevelTests : GameTest
         Assert.Contains("GameWindow_DialogeBuyBetterBow", Screen());
         Run("click GameWindow_DialogeBuyBetterBow/OkBtn", "frames 110");
         Assert.Equal("Scene_Hall", SceneManager.GetActiveScene().name);
-        Assert.Contains("GameWindow_Shop, GameWindow_Scene", Screen());
+        Assert.Contains("GameWindow_Shop, GameWindow_Bow", Screen());
     }
 
     [Fact]
