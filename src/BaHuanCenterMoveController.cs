@@ -115,7 +115,7 @@ public class BaHuanCenterMoveController : MonoBehaviour {
         switch(_style) {
             case RotateStyle.Null: break;
             case RotateStyle.Horizontal:
-                _moveTarget.localPosition = new Vector3(UnityEngine.Random.Range(-1 , 1) , 0 , 0);
+                _moveTarget.localPosition = new Vector3(UnityEngine.Random.Range(-1f , 1f) , 0 , 0);
                 break;
             case RotateStyle.Circle:
                 switch(UnityEngine.Random.Range(0 , 4)) {

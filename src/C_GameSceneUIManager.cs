@@ -718,10 +718,11 @@ public class C_GameSceneUIManager : MonoBehaviour
 		AudioCtroller.instance.playClip(AudioName.Click);
 		GameDate.internalShowApp();
 		// The rate reward is given only once, because WhetherHasRateApp is saved as true straight
-		// away. The coins arrive 5 seconds later.
+		// away. The coins arrive 5 seconds later, from the kept audio controller, so leaving the
+		// scene does not end the wait.
 		if (!GameDate.WhetherHasRateApp)
 		{
-			StartCoroutine(WaitToAddRateReward());
+			AudioCtroller.instance.StartCoroutine(WaitToAddRateReward());
 			GameDate.saveRateApp(true);
 		}
 		MyUiTools.DisableUIGameObject(GameWindow_Dialoge);

@@ -57,6 +57,7 @@ public class C_ModelRoateController : MonoBehaviour {
     {
         flagWhetherChangeVelocity = whetherRotate;
         rotateSpeedInit = speed;
+        rotateSpeed = speed;
         // Restarting the timer makes the first switch come a full two seconds after Init.
         flagChangeVelocityTimeStep = 2f;
         _moveType = type;

@@ -410,16 +410,16 @@ public class GameDate
 	//***看看是不是今天第一次开启游戏
 	public static bool readEveryDayFirstStart(){
 
-		// The key carries only the day of the month, e.g. day 15 gives
-		// "Archery_everyDayFirstStart15". The same day number in a later month reads the same key.
-		return  everyDayFirstStart = PlayerPrefs.GetInt(EveryDayFirstStart_Name+DateTime.Now.Day.ToString(),EveryDayFirstStart_Default_Value)==1;
+		// The key carries the whole date, e.g. "Archery_everyDayFirstStart20261215", so the same
+		// day number in a later month reads a key of its own.
+		return  everyDayFirstStart = PlayerPrefs.GetInt(EveryDayFirstStart_Name+DateTime.Now.ToString("yyyyMMdd"),EveryDayFirstStart_Default_Value)==1;
 	
 	}
 	//***存储玩家每天是否是第一次开启游戏
 	public static bool saveEveryDayFirstStart(bool newValue){
 			everyDayFirstStart = newValue;
 			
-			PlayerPrefs.SetInt(EveryDayFirstStart_Name+DateTime.Now.Day.ToString(),
+			PlayerPrefs.SetInt(EveryDayFirstStart_Name+DateTime.Now.ToString("yyyyMMdd"),
 				newValue?1:0);
 
 			return everyDayFirstStart;

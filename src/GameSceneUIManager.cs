@@ -378,6 +378,8 @@ public class GameSceneUIManager : MonoBehaviour {
 
 		WhetherAdsAddGold = false;
 		WhetherShowBuyOneMoreArrow = false;
+		isShowGameOver = false;
+		isShowPassLevel = false;
 
 		//reset ads
 		GameDate.internalCheckWhetherAdsCacheReady ();
@@ -953,13 +955,19 @@ public class GameSceneUIManager : MonoBehaviour {
 	}
 
 	protected void Dialoge_ConfirmBtnClick(){
+		// The same dialog tells of too little gold for one more arrow; its confirm ends the game.
+		if (_InGameWindowDialogeType == InGameWindowDialogeType.GoldNotEnough) {
+			Dialoge_OkBtnClick ();
+			return;
+		}
 		AudioCtroller.instance.playClip (AudioName.Click);
 
 		GameDate.internalShowApp ();
 
-		// Saving the rated flag right away means a second confirm cannot start another reward.
+		// Saving the rated flag right away means a second confirm cannot start another reward. The
+		// wait runs on the kept audio controller, so leaving the scene does not end it.
 		if (!GameDate.WhetherHasRateApp) {
-			StartCoroutine (WaitToAddRateReward ());
+			AudioCtroller.instance.StartCoroutine (WaitToAddRateReward ());
 			GameDate.saveRateApp (true);
 		}
 		MyUiTools.DisableUIGameObject (GameWindow_Dialoge);

@@ -1196,8 +1196,9 @@ public class HallSceneManager : MonoBehaviour {
 		{
 			GameDate.internalShowAppNormal();
 		}
+		// The wait runs on the kept audio controller, so loading a level does not end it.
 		if (!GameDate.WhetherHasRateApp) {
-			StartCoroutine(WaitToAddRateReward());
+			AudioCtroller.instance.StartCoroutine(WaitToAddRateReward());
 			GameDate.saveRateApp(true);
 		}
 		HideDialoge();
@@ -1608,6 +1609,7 @@ public class HallSceneManager : MonoBehaviour {
 				flag_displayjindu += 1;
 				yield return new WaitForEndOfFrame();
 			}
+			yield return null;
 		}
 		flag_jindu = 100;
 

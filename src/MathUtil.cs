@@ -15,14 +15,14 @@ public class MathUtil
         {
             if (num.ToString().Length >= 3)
             {
-                num = float.Parse(num.ToString().Remove(3));
+                num = Mathf.FloorToInt(num * 10) / 10f;
             }
         }
         else if (num < 0)
         {
             if ((-num).ToString().Length >= 3)
             {
-                num = (-1) * float.Parse((-num).ToString().Remove(3));
+                num = (-1) * (Mathf.FloorToInt(-num * 10) / 10f);
             }
         }
         return num;

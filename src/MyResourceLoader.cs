@@ -19,8 +19,8 @@ public class MyResourceLoader : ResourceLoaderBase {
     {
         base.Init();
 
-        // Dictionary.Add throws on a duplicate key and the map is static, so a second Init in the
-        // same process throws here.
+        // The map is static, so a second Init in the same process starts it afresh.
+        _prefixContainer.Clear();
         _prefixContainer.Add(ResourceScope.All, "/");
         _prefixContainer.Add(ResourceScope.TypeData, "Data/");
         _prefixContainer.Add(ResourceScope.TypeAtlas, "Atlas/");
@@ -44,9 +44,10 @@ public class MyResourceLoader : ResourceLoaderBase {
         Debug.Log("finalPath = " + finalPath);
 
         Object asset = Resources.Load(finalPath);
-        // Cached under the unprefixed path, so the same name in two scopes collides; Add throws if
-        // the path is already cached.
-        _resourceContainer.Add(path,asset);
+        // Cached under the unprefixed path, so the same name in two scopes shares one entry; a
+        // missing asset is not cached, so a later load tries again.
+        if (asset != null)
+            _resourceContainer[path] = asset;
         return asset as T;
     }
 
@@ -58,9 +59,9 @@ public class MyResourceLoader : ResourceLoaderBase {
         {
             yield return null;
         }
-        // The asset is cached even when the load found nothing, so a failed load still counts as
-        // in memory.
-        _resourceContainer.Add(path, rr.asset);
+        // A load that found nothing is not cached, so it does not count as in memory.
+        if (rr.asset != null)
+            _resourceContainer[path] = rr.asset;
     }
 
     public override void UnloadAsset(string path,bool unloadAllLoadedObjects)

@@ -23,7 +23,6 @@ public abstract class ResourceLoaderBase : MonoBehaviour {
     public abstract IEnumerator LoadAssetAsyncToMemory(string path, ResourceScope rt = ResourceScope.All);                                 // 异步加载
     public virtual bool IsAlreadyInMemory(string path){
 
-        // True even when the cached value is null from a failed load.
         return _resourceContainer.ContainsKey(path);
 
     }

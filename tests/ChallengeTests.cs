@@ -40,6 +40,7 @@ public class ChallengeTests : GameTest
     [Fact]
     public void MissedChallengeEndsInGameOverWithTheLoseCoins()
     {
+        GameDate.saveadsCount(4);
         OpenChallenge(1);
         Play.Begin();
         Run("click PauseBtn", "frames 40");
@@ -47,7 +48,7 @@ public class ChallengeTests : GameTest
         Run("click ResumeBtn");
         Assert.Equal(GameState.State.ChallengeLevel, GameState.state);
         for (int shot = 0; shot < 5; shot++) Play.Shoot(new Vector2(5, 0));
-        Run("frames 200");
+        Run("frames 200", "click GameWindow_Dialoge/ConfirmBtn", "frames 30");
         Assert.Contains("GameWindow_GameOver/WinCoins: 10\n", Screen());
         Assert.Equal(10, GameDate.goldCount);
         Assert.True(GameDate.levelChallenge_Lock[1]);
@@ -55,6 +56,8 @@ public class ChallengeTests : GameTest
         Assert.Equal(5, C_GameController.instance.arrow_MaxCount);
         Run("click OkBtn", "click PauseBtn", "frames 40", "click MenuBtn", "frames 110");
         Assert.Equal("Scene_Hall", SceneManager.GetActiveScene().name);
+        Run("frames 200");
+        Assert.Equal(2010, GameDate.goldCount);
     }
 
     [Fact]

@@ -42,6 +42,10 @@ public class DataTests : GameTest
             Assert.Null(center.GetAsset<TextAsset>("probe"));
             Assert.Same(probe, center.LoadAssetToMemory<TextAsset>("probe", ResourceScope.TypeData));
             Assert.Null(center.LoadAssetToMemory<TextAsset>("probe2", ResourceScope.TypeData));
+            center.StartCoroutine(center.LoadAssetAsyncToMemory("probe2", ResourceScope.TypeData));
+            Frames(2);
+            File.WriteAllText(Path.Combine(dataDir, "probe2.txt"), "written later");
+            Assert.Equal("written later", center.LoadAssetToMemory<TextAsset>("probe2", ResourceScope.TypeData).text);
 
             IEnumerator load = center.LoadAssetAsyncToMemory("package_data_prototype/P_LevelTask");
             center.StartCoroutine(load);
@@ -50,6 +54,8 @@ public class DataTests : GameTest
 
             center.UnloadAllAssets();
             Assert.Null(center.GetAsset<TextAsset>("probe"));
+            center.Init();
+            Assert.Equal("in the data folder", center.LoadAssetToMemory<TextAsset>("probe", ResourceScope.TypeData).text);
         }
         finally
         {

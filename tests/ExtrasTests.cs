@@ -85,6 +85,7 @@ public class ExtrasTests : GameTest
     [Fact]
     public void SavedRecordsReadBackByTheirRules()
     {
+        PlayerPrefs.SetInt(GameDate.EveryDayFirstStart_Name + DateTime.Now.Day, 0);
         Assert.True(GameDate.readEveryDayFirstStart());
         GameDate.saveEveryDayFirstStart(false);
         Assert.False(GameDate.readEveryDayFirstStart());
@@ -132,6 +133,7 @@ public class ExtrasTests : GameTest
         Assert.Equal("abc", MyMathTools.TrimExtension("abc"));
         Vector3 hit = MyMathTools.GetIntersectionOfRayAndPlane(new Ray(new Vector3(1, 5, 2), new Vector3(0, -1, 0)), new Plane(Vector3.up, Vector3.zero));
         Assert.Equal(new Vector3(1, 0, 2), hit);
+        Assert.True(MathUtil.getRandomNum(1000f, 2000f) >= 1000f);
         for (int i = 0; i < 50; i++)
         {
             Assert.False(MathUtil.isProbalityTrue(0f));
@@ -155,9 +157,9 @@ public class ExtrasTests : GameTest
         Assert.Equal(130 / 60f * 0.5f, sky.transform.eulerAngles.y, 3);
         Vector3 drift = cloud.transform.localPosition - new Vector3(1, 2, 3);
         Assert.True(drift.magnitude > 0 && Mathf.Abs(drift.x) <= 0.6f && Mathf.Abs(drift.y) <= 0.6f && drift.z == 0);
-        Assert.Equal(10f, (float)speed.GetValue(model), 3);
-        Frames(120);
         Assert.Equal(7f, (float)speed.GetValue(model), 3);
+        Frames(120);
+        Assert.Equal(10f, (float)speed.GetValue(model), 3);
 
         GameState.state = GameState.State.Pause;
         Vector3 held = cloud.transform.localPosition;

@@ -167,5 +167,9 @@ public class HallTests : GameTest
         Assert.Contains("GoldPlusBtn/count: 2000", Screen());
         Run("click RateBtn", "click ConfirmBtn", "frames 400");
         Assert.Equal(2000, GameDate.goldCount);
+        GameDate.saveRateApp(false);
+        Run("click RateBtn", "click ConfirmBtn", "click NormalBtn", "click Level_1/LevelBtn", "frames 400");
+        Assert.Equal("Scene_Game_Sport", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.Equal(4000, GameDate.goldCount);
     }
 }

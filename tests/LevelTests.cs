@@ -78,8 +78,25 @@ public class LevelTests : GameTest
         Run("click GameWindow_DialogeBuyOneMoreArrow/CancelBtn", "frames 200");
         Assert.Contains("GameWindow_GameOver", Screen());
         Assert.Equal(420, GameDate.goldCount);
+
+        GameDate.saveGoldCount(40);
+        GameDate.saveadsCount(4);
+        Run("click GameWindow_GameOver/RetryBtn");
+        Play.Begin();
+        for (int shot = 0; shot < 3; shot++) Play.Shoot(new Vector2(5, 0));
+        Run("click GameWindow_DialogeBuyOneMoreArrow/ConfirmBtn", "click GameWindow_Dialoge/CancelBtn", "frames 30");
+        Assert.Contains("windows: GameWindow_InGame, GameWindow_DialogeBuyOneMoreArrow\n", Screen());
+        Assert.Equal(40, GameDate.goldCount);
+        Run("click GameWindow_DialogeBuyOneMoreArrow/ConfirmBtn", "click GameWindow_Dialoge/ConfirmBtn", "frames 200");
+        Assert.False(GameDate.WhetherHasRateApp);
+        Assert.Contains("windows: GameWindow_InGame, GameWindow_Dialoge\n", Screen());
+        Run("click GameWindow_Dialoge/ConfirmBtn", "frames 30");
+        Assert.Contains("GameWindow_GameOver", Screen());
+        Assert.Equal(50, GameDate.goldCount);
         Run("click GameWindow_GameOver/MenuBtn", "frames 110");
         Assert.Equal("Scene_Hall", SceneManager.GetActiveScene().name);
+        Run("frames 200");
+        Assert.Equal(2050, GameDate.goldCount);
     }
 
     [Fact]

@@ -45,7 +45,7 @@ static class Play
         {
             if (PlayerState.state == PlayerState.State.Play) { Engine.RunFrames(60); return; }
             foreach (string window in new[] { "GameWindow_GameOver", "GameWindow_PassLevel", "GameWindow_DialogeBuyOneMoreArrow",
-                "GameWindow_DialogeBuyBetterBow", "GameWindow_DialogeTutorialIsOver" })
+                "GameWindow_DialogeBuyBetterBow", "GameWindow_DialogeTutorialIsOver", "GameWindow_Dialoge" })
                 if (GameObject.Find(window) != null) return;
             Engine.RunFrames(1);
         }
