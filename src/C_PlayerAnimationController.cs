@@ -109,7 +109,7 @@ public class C_PlayerAnimationController : MonoBehaviour {
 		{
             // The player model is built once, on the first reset. Its bow and arrow children are
             // found only then, so later resets reuse the same arrays.
-            player = (GameObject)GameObject.Instantiate (playerPrefab[GameDate.jueSeEquipped]);
+            player = GameObject.Instantiate (playerPrefab[GameDate.jueSeEquipped]);
 			player.transform.parent = transform;
 			player.transform.localPosition = new Vector3 (-0.17f,0,-10);
 			player.transform.eulerAngles = Vector3.zero;
@@ -320,7 +320,7 @@ public class C_PlayerAnimationController : MonoBehaviour {
 
 		// The spawned arrow starts at the sign position saved at release and uses the angles
 		// latched by the judge step.
-		GameObject newArrowPiece = (GameObject)GameObject.Instantiate(arrowObj[arrowShowWhich],rem_ZhunXingPos,Quaternion.Euler(aim_AngleX,aim_AngleY, 0f));
+		GameObject newArrowPiece = GameObject.Instantiate(arrowObj[arrowShowWhich],rem_ZhunXingPos,Quaternion.Euler(aim_AngleX,aim_AngleY, 0f));
 		newArrowPiece.transform.parent = arrowStorage;
 		
 		currentArrow = newArrowPiece.GetComponent<C_Arrow>();
@@ -762,7 +762,7 @@ public class C_PlayerAnimationController : MonoBehaviour {
 
                             if (gameCtrl._modelController.GetCenterBall() != null)
                             {
-                                Vector3 temp = gameCtrl._modelController.GetCenterBall().GetComponent<Renderer>().bounds.center;
+                                Vector3 CenterBall_Pos = gameCtrl._modelController.GetCenterBall().GetComponent<Renderer>().bounds.center;
 
                                 if (Input.touchCount != 0)
                                 {
@@ -776,11 +776,11 @@ public class C_PlayerAnimationController : MonoBehaviour {
 
                                             // z is dropped so that only the offset across the
                                             // target face counts toward the ring.
-                                            temp = new Vector3(temp.x, temp.y, 0);
-                                            Vector3 temp2 = new Vector3(judgeScorePoint.x, judgeScorePoint.y, 0);
-                                            float value = Vector3.Distance(temp, temp2);
+                                            CenterBall_Pos = new Vector3(CenterBall_Pos.x, CenterBall_Pos.y, 0);
+                                            Vector3 pointScore = new Vector3(judgeScorePoint.x, judgeScorePoint.y, 0);
+                                            float distance = Vector3.Distance(CenterBall_Pos, pointScore);
 
-                                            judgeRings(value, judgeScorePoint);
+                                            judgeRings(distance, judgeScorePoint);
 
                                             judgeAngle_RayHit();
 
@@ -800,11 +800,11 @@ public class C_PlayerAnimationController : MonoBehaviour {
                                     AudioCtroller.instance.playClip(AudioName.ArrowShoot);
                                     gameCtrl.StopMoveBaHuan();
 
-                                    temp = new Vector3(temp.x, temp.y, 0);
-                                    Vector3 temp2 = new Vector3(judgeScorePoint.x, judgeScorePoint.y, 0);
-                                    float value = Vector3.Distance(temp, temp2);
+                                    CenterBall_Pos = new Vector3(CenterBall_Pos.x, CenterBall_Pos.y, 0);
+                                    Vector3 pointScore = new Vector3(judgeScorePoint.x, judgeScorePoint.y, 0);
+                                    float distance = Vector3.Distance(CenterBall_Pos, pointScore);
 
-                                    judgeRings(value, judgeScorePoint);
+                                    judgeRings(distance, judgeScorePoint);
 
                                     judgeAngle_RayHit();
 
