@@ -301,7 +301,7 @@ public class C_GameSceneUIManager : MonoBehaviour
 		DisableTimePart();
 		ResetTimeToShoot();
 
-		ShowProp();
+		ShowPauseBtn();
 
 		//-- 任务
 		ReadCurrentLevelMission();
@@ -634,12 +634,12 @@ public class C_GameSceneUIManager : MonoBehaviour
 
 	#region 暂停按钮
 	//-- 显示暂停按钮
-	public void ShowProp()
+	public void ShowPauseBtn()
 	{
 		MyUiTools.EnableUIGameObject(InGame_PauseBtn.gameObject);
 	}
 	//-- 隐藏暂停按钮
-	public void HideProp()
+	public void HidePauseBtn()
 	{
 		MyUiTools.DisableUIGameObject(InGame_PauseBtn.gameObject);
 	}

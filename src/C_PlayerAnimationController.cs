@@ -264,7 +264,7 @@ public class C_PlayerAnimationController : MonoBehaviour {
 		
 		flag_scoreJudgeAddOnce = true;
 
-		uiCtrl.ShowProp ();
+		uiCtrl.ShowPauseBtn ();
 		
 		player.transform.eulerAngles = new Vector3(0,0,0);
 		
@@ -646,7 +646,7 @@ public class C_PlayerAnimationController : MonoBehaviour {
 									
 									during_lagong = true;
 									
-									uiCtrl.HideProp();
+									uiCtrl.HidePauseBtn();
 
 									if (GameDate.isTutorial || GameDate.firstPlay)
 									{
@@ -673,7 +673,7 @@ public class C_PlayerAnimationController : MonoBehaviour {
 									
 									AudioCtroller.instance.stopClip(AudioName.LaGong);
 									
-									uiCtrl.ShowProp();
+									uiCtrl.ShowPauseBtn();
 
 									if (GameDate.isTutorial || GameDate.firstPlay)
 									{
