@@ -472,7 +472,7 @@ public class C_GameSceneUIManager : MonoBehaviour
 					}
 					// timeToShoot starts at 10, so dividing by 10 maps it to a fill from 1 down to
 					// 0. At 4 seconds left the fill is 0.4.
-					InGame_TimeLeftFront.fillAmount = (float)timeToShoot / 10.0f;
+					InGame_TimeLeftFront.fillAmount = timeToShoot / 10.0f;
 				}
 			}
 		}

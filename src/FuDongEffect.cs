@@ -26,9 +26,9 @@ public class FuDongEffect : MonoBehaviour
 	        // fixed.
 	        myTransform.localPosition = new Vector3(
 	            Mathf.Lerp(myTransform.localPosition.x,
-	                (float) (initPos.x + fudong_X*MultipleX), Time.deltaTime),
+	                initPos.x + fudong_X*MultipleX, Time.deltaTime),
 	            Mathf.Lerp(myTransform.localPosition.y,
-	                (float) (initPos.y + fudong_Y*MultipleY), Time.deltaTime),
+	                initPos.y + fudong_Y*MultipleY, Time.deltaTime),
 	            initPos.z);
 	    }
 	}

@@ -402,7 +402,7 @@ public class GameController : MonoBehaviour {
                 indexModel = 2;
             }
         }
-        _model = Instantiate(bahuan_Model[indexModel]) as GameObject;
+        _model = Instantiate(bahuan_Model[indexModel]);
         _modelController = _model.GetComponent<BaHuanCenterMoveController>();
         if (flag_MoveModel)//指是否有移动的style
         {

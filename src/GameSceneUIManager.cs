@@ -481,7 +481,7 @@ public class GameSceneUIManager : MonoBehaviour {
 		if (GameState.state == GameState.State.GameOver || GameState.state == GameState.State.PassLevel) {
 			
 			if (pre_Score < currentScore) {
-				pre_Score = pre_Score + (float)4;	
+				pre_Score = pre_Score + 4;	
 			} else {
 				pre_Score = currentScore;
 			}
@@ -512,9 +512,9 @@ public class GameSceneUIManager : MonoBehaviour {
 					// subtraction.
 					timeToShoot = 0;
 				}
-				// The factors 0.1f * 10 / 10 leave timeToShoot times 0.1, which maps the 10 second
-				// countdown onto a 0 to 1 fill. For example, 4 seconds left gives 0.4.
-				InGame_TimeLeftFront.fillAmount = timeToShoot * 0.1f * 10 / 10;
+				// Times 0.1 maps the 10 second countdown onto a 0 to 1 fill. For example, 4 seconds
+				// left gives 0.4.
+				InGame_TimeLeftFront.fillAmount = timeToShoot * 0.1f;
 			}
 		}
 	}
@@ -1362,11 +1362,9 @@ public class GameSceneUIManager : MonoBehaviour {
 		//last level has no next level
 		if (GameDate.whichLevel == 132) {
 			MyUiTools.DisableUIGameObject (Passlevel_NextLevelBtn.gameObject);
-			Vector3 tempPos = new Vector3(177f,-330f,0);
-			PassLevel_RetryBtn.transform.localPosition = tempPos;
+			PassLevel_RetryBtn.transform.localPosition = new Vector3(177f,-330f,0);
 		} else {
-			Vector3 tempPos = new Vector3(0f,-330f,0);
-			PassLevel_RetryBtn.transform.localPosition = tempPos;
+			PassLevel_RetryBtn.transform.localPosition = new Vector3(0f,-330f,0);
 		}
 			
 		PassLevel_ScoreGet.text = GameDate.currentScoreGet.ToString();

@@ -313,7 +313,7 @@ public class HallSceneManager : MonoBehaviour {
 		flag_displayjindu = 0;
 		sceneLoadOnce = true;
 		
-		preToTalGoldCount = (float)GameDate.goldCount;
+		preToTalGoldCount = GameDate.goldCount;
 		GoldPart_GoldCount.text = preToTalGoldCount.ToString();
 		flagCalculateStepOnce = false;
 		flagGoldCountToUp = false;
@@ -496,8 +496,8 @@ public class HallSceneManager : MonoBehaviour {
 			if (flagGoldCountToUp) {
 				if (!flagCalculateStepOnce) {
 					AudioCtroller.instance.playClip(AudioName.AddCoins);
-					if ((float)GameDate.goldCount - preToTalGoldCount > 100.0f) {
-						goldCountChangeStep = ((float)GameDate.goldCount - preToTalGoldCount) / 100.0f;
+					if (GameDate.goldCount - preToTalGoldCount > 100.0f) {
+						goldCountChangeStep = (GameDate.goldCount - preToTalGoldCount) / 100.0f;
 					} else {
 						goldCountChangeStep = 1;
 					}
@@ -515,8 +515,8 @@ public class HallSceneManager : MonoBehaviour {
 			}
 			if (flagGoldCountToDown) {
 				if (!flagCalculateStepOnce) {
-					if (preToTalGoldCount - (float)GameDate.goldCount > 100.0f) {
-						goldCountChangeStep = (preToTalGoldCount - (float)GameDate.goldCount) / 100.0f;
+					if (preToTalGoldCount - GameDate.goldCount > 100.0f) {
+						goldCountChangeStep = (preToTalGoldCount - GameDate.goldCount) / 100.0f;
 					} else {
 						goldCountChangeStep = 1;
 					}
@@ -530,7 +530,7 @@ public class HallSceneManager : MonoBehaviour {
 		//Over
 		if ((flagGoldCountToUp && preToTalGoldCount >= GameDate.goldCount) || (flagGoldCountToDown && preToTalGoldCount <= GameDate.goldCount)) {
 			if (flagCalculateStepOnce) {
-				preToTalGoldCount = (float)GameDate.goldCount;
+				preToTalGoldCount = GameDate.goldCount;
 				GoldPart_GoldCount.text = ((int)preToTalGoldCount).ToString();
 				flagCalculateStepOnce = false;
 				flagGoldCountToUp = false;
@@ -812,7 +812,7 @@ public class HallSceneManager : MonoBehaviour {
 		
 		if (GameDate.sceneLock[GameDate.showWhichScene]) {
 			MyUiTools.EnableUIGameObject(Shop_BuyBtn.gameObject);
-			Shop_BuyBtn_Cost.text = System.Text.RegularExpressions.Regex.Unescape(PrototypeManagerCenter.instance._pShopItemPriceManager.GetItemByKey(GameDate.showWhichScene).GetScene().ToString());
+			Shop_BuyBtn_Cost.text = PrototypeManagerCenter.instance._pShopItemPriceManager.GetItemByKey(GameDate.showWhichScene).GetScene().ToString();
 			MyUiTools.DisableUIGameObject(Shop_EquipBtn.gameObject, Shop_Equipped);
 		} else {
 			if (GameDate.sceneEquipped == GameDate.showWhichScene) {
@@ -857,7 +857,7 @@ public class HallSceneManager : MonoBehaviour {
 		
 		if (GameDate.gongLock[GameDate.gongShowWhich]) {
 			MyUiTools.EnableUIGameObject(Shop_BuyBtn.gameObject);
-			Shop_BuyBtn_Cost.text = System.Text.RegularExpressions.Regex.Unescape(PrototypeManagerCenter.instance._pShopItemPriceManager.GetItemByKey(GameDate.gongShowWhich).GetBow().ToString());
+			Shop_BuyBtn_Cost.text = PrototypeManagerCenter.instance._pShopItemPriceManager.GetItemByKey(GameDate.gongShowWhich).GetBow().ToString();
 			MyUiTools.DisableUIGameObject(Shop_EquipBtn.gameObject, Shop_Equipped);
 		} else {
 			if (GameDate.gongEquipped == GameDate.gongShowWhich) {
@@ -902,7 +902,7 @@ public class HallSceneManager : MonoBehaviour {
 		
 		if (GameDate.arrowLock[GameDate.arrowShowWhich]) {
 			MyUiTools.EnableUIGameObject(Shop_BuyBtn.gameObject);
-			Shop_BuyBtn_Cost.text = System.Text.RegularExpressions.Regex.Unescape(PrototypeManagerCenter.instance._pShopItemPriceManager.GetItemByKey(GameDate.arrowShowWhich).GetArrow().ToString());
+			Shop_BuyBtn_Cost.text = PrototypeManagerCenter.instance._pShopItemPriceManager.GetItemByKey(GameDate.arrowShowWhich).GetArrow().ToString();
 			MyUiTools.DisableUIGameObject(Shop_EquipBtn.gameObject, Shop_Equipped);
 		} else {
 			if (GameDate.arrowEquipped == GameDate.arrowShowWhich) {
@@ -948,7 +948,7 @@ public class HallSceneManager : MonoBehaviour {
 		
 		if (GameDate.ArrowEffectLock[GameDate.daoJuShowWhich]) {
 			MyUiTools.EnableUIGameObject(Shop_BuyBtn.gameObject);
-			Shop_BuyBtn_Cost.text = System.Text.RegularExpressions.Regex.Unescape(PrototypeManagerCenter.instance._pShopItemPriceManager.GetItemByKey(GameDate.daoJuShowWhich).GetProp().ToString());
+			Shop_BuyBtn_Cost.text = PrototypeManagerCenter.instance._pShopItemPriceManager.GetItemByKey(GameDate.daoJuShowWhich).GetProp().ToString();
 			MyUiTools.DisableUIGameObject(Shop_EquipBtn.gameObject, Shop_Equipped);
 		} else {
 			if (GameDate.daoju_TexiaoEquipped == GameDate.daoJuShowWhich) {
@@ -992,7 +992,7 @@ public class HallSceneManager : MonoBehaviour {
 		
 		if (GameDate.JueSeLock[GameDate.jueseShowWhich]) {
 			MyUiTools.EnableUIGameObject(Shop_BuyBtn.gameObject);
-			Shop_BuyBtn_Cost.text = System.Text.RegularExpressions.Regex.Unescape(PrototypeManagerCenter.instance._pShopItemPriceManager.GetItemByKey(GameDate.jueseShowWhich).GetRole().ToString());
+			Shop_BuyBtn_Cost.text = PrototypeManagerCenter.instance._pShopItemPriceManager.GetItemByKey(GameDate.jueseShowWhich).GetRole().ToString();
 			MyUiTools.DisableUIGameObject(Shop_EquipBtn.gameObject, Shop_Equipped);
 		} else {
 			if (GameDate.jueSeEquipped == GameDate.jueseShowWhich) {

@@ -129,7 +129,7 @@ public class MyMathTools
 	/// <param name="frames">Frames.</param>
 	public static float GetTimeByFrame(int frames,int targetFPS = 30){
 		// 45 frames at 30 fps give 1.5 seconds.
-		float ret = 1 * 1.0f / targetFPS * frames;
+		float ret = 1.0f / targetFPS * frames;
 		return ret;
 	}
 

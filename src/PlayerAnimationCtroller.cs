@@ -1515,7 +1515,7 @@ public class PlayerAnimationCtroller : MonoBehaviour {
 
         // Scaled as 20 * offset / 250. A 125-pixel drag gives 10; 250 or more pixels reaches the
         // cap of 20.
-        aimTargetVelocity = (Vector3)(aimVelocityLength * (touchDelta / (float)aimTouchScale));
+        aimTargetVelocity = aimVelocityLength * (touchDelta / aimTouchScale);
 
         float blend = 0f;
         if (aimTargetVelocity.magnitude > aimVelocityLength)
