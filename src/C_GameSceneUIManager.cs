@@ -990,7 +990,7 @@ public class C_GameSceneUIManager : MonoBehaviour
 		MyUiTools.EnableUIGameObject(GameWindow_PassLevel);
 		AudioCtroller.instance.playClip(AudioName.Win);
 		// Level 150 hides Next Level and moves Retry to the place of the hidden button.
-		if (GameDate.whichLevel == 150)
+		if (GameDate.whichLevel == GameDate.LevelChallengeCount)
 		{
 			MyUiTools.DisableUIGameObject(Passlevel_NextLevelBtn.gameObject);
 			PassLevel_RetryBtn.transform.localPosition = new Vector3(177, -330);

@@ -214,8 +214,8 @@ public class C_PlayerAnimationController : MonoBehaviour {
 
 	void findGong()
 	{
-		gongObj = new GameObject[6];
-		for (int i = 0; i < 6; i++)
+		gongObj = new GameObject[GameDate.GongCount];
+		for (int i = 0; i < GameDate.GongCount; i++)
         {
 			// Expects six bow children named gong1 to gong6 under Root_M/gong. Find returns null
 			// for a missing one, and .gameObject then throws.
@@ -225,8 +225,8 @@ public class C_PlayerAnimationController : MonoBehaviour {
 
 	void findArrow()
 	{
-		arrowModeShowObj = new GameObject[8];
-		for (int i = 0; i < 8; i++)
+		arrowModeShowObj = new GameObject[GameDate.ArrowCount];
+		for (int i = 0; i < GameDate.ArrowCount; i++)
         {
 			// Expects eight arrow children named jian1 to jian8 under Root_M/jian.
 			arrowModeShowObj[i] = player.transform.Find("Root_M/jian/" + "jian" +(i+1)).gameObject;

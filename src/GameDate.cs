@@ -1089,7 +1089,7 @@ public class GameDate
 		// The level is clamped into 1..132 before it becomes the 0-based index, so 0 or negative
 		// unlocks level 1 and 133 or more unlocks level 132. Passing the last level therefore
 		// leaves only level 132 unlocked.
-		level =level<=1?1:level;level = level>=132?132:level;
+		level =level<=1?1:level;level = level>=LevelCount?LevelCount:level;
 		level_Lock [level - 1] = false;
 		PlayerPrefs.SetInt ("Archery_level_Lock_" + (level-1), level_Lock [level - 1] ? 1 : 0);
 		
@@ -1524,7 +1524,7 @@ public class GameDate
 	{
 		// Clamped into 1..150 before use as the 0-based index.
 		level =level<=1?1:level;
-		level = level>=150?150:level;
+		level = level>=LevelChallengeCount?LevelChallengeCount:level;
 		levelChallenge_Lock [level - 1] = false;
 		PlayerPrefs.SetInt ("Archery_levelChallenge_Lock_" + (level-1), levelChallenge_Lock [level - 1] ? 1 : 0);
 		

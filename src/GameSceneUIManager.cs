@@ -1360,7 +1360,7 @@ public class GameSceneUIManager : MonoBehaviour {
 		AudioCtroller.instance.playClip (AudioName.Win);
 
 		//last level has no next level
-		if (GameDate.whichLevel == 132) {
+		if (GameDate.whichLevel == GameDate.LevelCount) {
 			MyUiTools.DisableUIGameObject (Passlevel_NextLevelBtn.gameObject);
 			PassLevel_RetryBtn.transform.localPosition = new Vector3(177f,-330f,0);
 		} else {

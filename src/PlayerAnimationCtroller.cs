@@ -40,9 +40,9 @@ public class PlayerAnimationCtroller : MonoBehaviour {
     /// </summary>
     private void findGong()
     {
-        gongObj = new GameObject[6];
+        gongObj = new GameObject[GameDate.GongCount];
        
-        for (int i = 0; i < 6;i++ )
+        for (int i = 0; i < GameDate.GongCount;i++ )
         {
             gongObj[i] = player.transform.Find("Root_M/gong/" + "gong" + (i + 1)).gameObject;
         }
@@ -54,8 +54,8 @@ public class PlayerAnimationCtroller : MonoBehaviour {
     /// </summary>
     private void findArrow()
     {
-        arrowModeShowObj = new GameObject[8];
-        for (int i = 0; i < 8; i++)
+        arrowModeShowObj = new GameObject[GameDate.ArrowCount];
+        for (int i = 0; i < GameDate.ArrowCount; i++)
         {
             arrowModeShowObj[i] = player.transform.Find("Root_M/jian/" + "jian" + (i + 1)).gameObject;
         }
