@@ -550,8 +550,8 @@ public class C_GameSceneUIManager : MonoBehaviour
         {
 			// The crosshair's world position is turned into screen space by the main camera and
 			// back into world space by the UI camera, so the timer is drawn over the crosshair.
-			Vector3 v = Camera.main.WorldToScreenPoint(playerCtrl.zhunxingObj.transform.position);
-			InGame_TimeLeftPart.transform.position = _uiCam.ScreenToWorldPoint(v);
+			Vector3 screenPos = Camera.main.WorldToScreenPoint(playerCtrl.zhunxingObj.transform.position);
+			InGame_TimeLeftPart.transform.position = _uiCam.ScreenToWorldPoint(screenPos);
 		}
 	}
 	#endregion

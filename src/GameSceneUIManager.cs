@@ -689,8 +689,8 @@ public class GameSceneUIManager : MonoBehaviour {
 	/// </summary>
 	private void UpdateTimeLeftPart(){
 		if (playerCtrl.zhunxingObj) {
-			Vector3 tempPos = Camera.main.WorldToScreenPoint (playerCtrl.zhunxingObj.transform.position);
-			InGame_TimeLeftPart.transform.position = _uiCam.ScreenToWorldPoint (tempPos);
+			Vector3 screenPos = Camera.main.WorldToScreenPoint (playerCtrl.zhunxingObj.transform.position);
+			InGame_TimeLeftPart.transform.position = _uiCam.ScreenToWorldPoint (screenPos);
 		}
 	}
 
