@@ -15,14 +15,14 @@ public class HitEffectSpawnPoolManager : MonoBehaviour
 		hitEffectSpawnPool = GetComponent<SpawnPool> ();
 	}
 
-	public void InitEffect (Transform p, Vector3 pos)
+	public void InitEffect (Transform parent, Vector3 pos)
 	{
 		Transform effect = hitEffectSpawnPool.Spawn ("HitEffect");
 
 		// World position is set before parenting so the impact point holds, then local z is nudged
 		// to -0.003.
 		effect.position = pos;
-		effect.parent = p;
+		effect.parent = parent;
 		effect.localPosition = 
 			new Vector3 (effect.localPosition.x, effect.localPosition.y, - 0.003f);
 		effect.localEulerAngles = new Vector3 (-90, 0, 0);

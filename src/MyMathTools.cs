@@ -20,22 +20,23 @@ public class MyMathTools
 		// Draws until count distinct values in [min, max) are found; needs max - min >= count or
 		// the loop never ends.
 		int[] nums = new int[count];
-		int m = 0;
+		int index = 0;
 		while (true) {
 			//获取到的随机一个数
 		
-			int p=UnityEngine.Random.Range(min,max);
-			// i reaches m only when p matches no earlier pick, so only then is it appended.
-			for (int i=0; i< m+1; i++) {
-				if(i==m){
-					nums [m++] = p;
+			int randomNum=UnityEngine.Random.Range(min,max);
+			// i reaches index only when randomNum matches no earlier pick, so only then is it
+			// appended.
+			for (int i=0; i< index+1; i++) {
+				if(i==index){
+					nums [index++] = randomNum;
 					break;
 				}
-				if(nums[i]==p){
+				if(nums[i]==randomNum){
 					break;
 				}
 			}
-			if (m == count) {
+			if (index == count) {
 				break;
 			} 
 		}
