@@ -30,7 +30,7 @@ public class GameSceneUIManager : MonoBehaviour {
 	private UILabel InGame_ScoreTarget;
 	private GameObject InGame_WindPart;
 	private UILabel InGame_WindValue;
-	private UISprite InGame_WindowDir;
+	private UISprite InGame_WindDir;
 	private UILabel InGame_ArrowInitCount;
 	private UILabel InGame_ArrowMaxCount;
 	private UIWidget InGame_TimeLeftPart;
@@ -194,7 +194,7 @@ public class GameSceneUIManager : MonoBehaviour {
 		InGame_ScoreTarget = GameUtility.FindDeepChild<UILabel>(GameWindow_InGame, "Score_Target");
 		InGame_WindPart = GameUtility.FindDeepChild(GameWindow_InGame, "WindPart").gameObject;
 		InGame_WindValue = GameUtility.FindDeepChild<UILabel>(GameWindow_InGame, "WindValue");
-		InGame_WindowDir = GameUtility.FindDeepChild<UISprite>(GameWindow_InGame, "WindDir");
+		InGame_WindDir = GameUtility.FindDeepChild<UISprite>(GameWindow_InGame, "WindDir");
 		InGame_ArrowInitCount = GameUtility.FindDeepChild<UILabel>(GameWindow_InGame, "Arrow_InitCount");
 		InGame_ArrowMaxCount = GameUtility.FindDeepChild<UILabel>(GameWindow_InGame, "Arrow_MaxCount");
 		InGame_TimeLeftPart = GameUtility.FindDeepChild<UIWidget> (GameWindow_InGame, "TimeLeftPart");
@@ -697,9 +697,9 @@ public class GameSceneUIManager : MonoBehaviour {
 	//wind
 	public void ChangeWindForce(bool dir,float value){
 		if (dir) {
-			InGame_WindowDir.spriteName = "InGame_Top_WindToRight";	
+			InGame_WindDir.spriteName = "InGame_Top_WindToRight";	
 		} else {
-			InGame_WindowDir.spriteName = "InGame_Top_WindToLeft";
+			InGame_WindDir.spriteName = "InGame_Top_WindToLeft";
 		}
 		InGame_WindValue.text = Mathf.Abs(value).ToString();
 		// A wind of zero hides the wind display. The label shows the size only, and the sprite
